@@ -5,9 +5,6 @@ using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.Linq;
 using System.Windows.Forms;
-using DotSpatial.Controls;
-using DotSpatial.Data;
-using DotSpatial.Symbology;
 
 namespace MES_Wind_prm
 {
