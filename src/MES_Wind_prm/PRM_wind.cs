@@ -496,9 +496,9 @@ namespace MES_Wind_prm
             double dif_y = coords.Y - ccOriginal.Y;
 
             int interpolRow;
-            // The X offset chooses the neighbour row and the Y offset the neighbour column, so
-            // this assumes the grid's row and column axes match this pairing.
-            if (dif_x >= 0)
+            // The Y offset chooses the neighbour row (rows run down Y) and the X offset the
+            // neighbour column.
+            if (dif_y < 0)
             {
                 interpolRow = dOriginal.Row >= (countInList(functionType, true) - 1) ? dOriginal.Row - 1 : dOriginal.Row + 1;
             }
@@ -507,7 +507,7 @@ namespace MES_Wind_prm
                 interpolRow = dOriginal.Row > 0 ? dOriginal.Row - 1 : dOriginal.Row + 1;
             }
             int interpolCol;
-            if (dif_y < 0)
+            if (dif_x >= 0)
             {
                 interpolCol = dOriginal.Col >= (countInList(functionType, false) - 1) ? dOriginal.Col - 1 : dOriginal.Col + 1;
             }
@@ -517,8 +517,8 @@ namespace MES_Wind_prm
             }
 
             PRM_index d11 = new PRM_index(Math.Min(interpolRow, dOriginal.Row), Math.Min(interpolCol, dOriginal.Col));
-            PRM_index d12 = new PRM_index(Math.Max(interpolRow, dOriginal.Row), Math.Min(interpolCol, dOriginal.Col));
-            PRM_index d21 = new PRM_index(Math.Min(interpolRow, dOriginal.Row), Math.Max(interpolCol, dOriginal.Col));
+            PRM_index d12 = new PRM_index(Math.Min(interpolRow, dOriginal.Row), Math.Max(interpolCol, dOriginal.Col));
+            PRM_index d21 = new PRM_index(Math.Max(interpolRow, dOriginal.Row), Math.Min(interpolCol, dOriginal.Col));
             PRM_index d22 = new PRM_index(Math.Max(interpolRow, dOriginal.Row), Math.Max(interpolCol, dOriginal.Col));
 
             double f00 = valueForFunction(functionType, d11);
@@ -537,8 +537,8 @@ namespace MES_Wind_prm
             py *= -1;
             double f0x = (1 - px) * f10 + px * f11;
             double fx0 = (1 - px) * f00 + px * f01;
-            // Blends the two column pairs with py after blending each along px; px and py near 0
-            // give back f00.
+            // Blends along px between the columns of each row, then along py between the rows;
+            // px and py near 0 give back f00.
             double f = (1 - py) * fx0 + py * f0x;
             return f;
         }
