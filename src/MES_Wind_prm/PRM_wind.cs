@@ -47,11 +47,9 @@ namespace MES_Wind_prm
                     Chekpwpoints(item);
                 }
             }
-            // Despite the name, this collects lines whose isbroken is false, not lines left
-            // without power.
             foreach (PRM_Line item in powerlines)
             {
-                if (item.isbroken == false)
+                if (item.ison == false)
                 {
                     disabledlines.Add(item);
                 }
