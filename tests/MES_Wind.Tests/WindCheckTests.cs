@@ -26,8 +26,9 @@ namespace MES_Wind_prm.Tests
                 var climateRow = new List<PRM_raster_cell_climate>();
                 for (int col = 0; col < 3; col++)
                 {
-                    prognosticRow.Add(new PRM_raster_cell_prognostic(new PRM_coordinate(50 + 100 * col, 250 - 100 * row), velocityX(row, col), velocityY(row, col)));
-                    climateRow.Add(new PRM_raster_cell_climate(new PRM_coordinate(50 + 100 * col, 250 - 100 * row), wind5, wind10, wind15));
+                    var centre = new PRM_coordinate(50 + 100 * col, 250 - 100 * row);
+                    prognosticRow.Add(new PRM_raster_cell_prognostic(centre, velocityX(row, col), velocityY(row, col)));
+                    climateRow.Add(new PRM_raster_cell_climate(centre, wind5, wind10, wind15));
                 }
                 wind.prognostic_cells.Add(prognosticRow);
                 wind.climate_cells.Add(climateRow);
