@@ -25,8 +25,7 @@ namespace MES_Wind_prm
         public List<PRM_Line> powerlines;
         public List<PRM_Station> powerstations;
         /// <summary>
-        /// These result lists are never cleared, so calling mainpowercheck twice appends
-        /// duplicates.
+        /// The result lists of the last mainpowercheck, which empties them before it fills them.
         /// </summary>
         public List<PRM_Station> disabledstations = new List<PRM_Station>();
 
@@ -39,6 +38,8 @@ namespace MES_Wind_prm
         /// </summary>
         public void mainpowercheck()
         {
+            disabledstations.Clear();
+            disabledlines.Clear();
             Powerprep();
             foreach (PRM_Station item in powerstations)
             {

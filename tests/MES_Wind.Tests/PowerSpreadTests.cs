@@ -39,6 +39,18 @@ namespace MES_Wind_prm.Tests
         }
 
         [Fact]
+        public void ASecondCheckReportsOnlyWhatIsOffNow()
+        {
+            var line = Line(1, 1, 2, true);
+            var wind = Network(new[] { Station(1, "SUBSTATION", true), Station(2, "SUBSTATION") }, new[] { line });
+            line.isbroken = false;
+            wind.mainpowercheck();
+
+            Assert.Empty(wind.disabledlines);
+            Assert.Empty(wind.disabledstations);
+        }
+
+        [Fact]
         public void PoleLeftOffIsNeverReported()
         {
             var pole = Station(2, "pole ");
