@@ -172,11 +172,6 @@ namespace MES_Wind_prm
                 List<bool> linelistbool = new List<bool>();
                 for (int i = 1; i < coords.Count; i++)
                 {
-                    double X1 = coords[i - 1].X;
-                    double Y1 = coords[i - 1].Y;
-                    double X2 = coords[i].X;
-                    double Y2 = coords[i].Y;
-
                     bool flag1 = linearLineIsBroken(coords[i - 1], coords[i], item.height, item.power);
                     linelistbool.Add(flag1);
                 }
