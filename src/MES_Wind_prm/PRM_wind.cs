@@ -282,13 +282,11 @@ namespace MES_Wind_prm
 
                 double actualspeedWindclimate = interpol(item, functionType);
                 double actualspeedWind = Math.Sqrt((actualspeedU * actualspeedU) + (actualspeedV * actualspeedV));
-                // The names are swapped: diffX holds the Y change, so Atan2 gets (dy, dx) and
-                // yields the segment's bearing.
-                double diffX = coord2.Y - coord1.Y;
-                double diffY = coord2.X - coord1.X;
-                double actualAngle = Math.Atan2(diffX, diffY);
-                double absoluteUnabsolutangle = Math.Atan2(actualspeedV, actualspeedU);
-                double actualDiffAngle = absoluteUnabsolutangle - actualAngle;
+                double diffY = coord2.Y - coord1.Y;
+                double diffX = coord2.X - coord1.X;
+                double lineAngle = Math.Atan2(diffY, diffX);
+                double windAngle = Math.Atan2(actualspeedV, actualspeedU);
+                double actualDiffAngle = windAngle - lineAngle;
                 // Only the crosswind part loads the span; wind parallel to the line gives sin 0,
                 // so it never fails.
                 double sinFilter = Math.Sin(actualDiffAngle);
