@@ -101,15 +101,15 @@ namespace MES_Wind_prm
                                 }
                                 else
                                 {
-                                    bool exclamation = false;
+                                    bool hasBrokenLine = false;
                                     foreach (PRM_Line item3 in item2.linelist)
                                     {
                                         if (item3.isbroken == true)
                                         {
-                                            exclamation = true;
+                                            hasBrokenLine = true;
                                         }
                                     }
-                                    if (exclamation == false)
+                                    if (hasBrokenLine == false)
                                     {
                                         item2.ison = true;
                                         Chekpwpoints(item2);
@@ -172,8 +172,8 @@ namespace MES_Wind_prm
                 List<bool> linelistbool = new List<bool>();
                 for (int i = 1; i < coords.Count; i++)
                 {
-                    bool flag1 = linearLineIsBroken(coords[i - 1], coords[i], item.height, item.power);
-                    linelistbool.Add(flag1);
+                    bool segmentIsBroken = linearLineIsBroken(coords[i - 1], coords[i], item.height, item.power);
+                    linelistbool.Add(segmentIsBroken);
                 }
                 foreach (bool item2 in linelistbool)
                 {
@@ -276,7 +276,7 @@ namespace MES_Wind_prm
 
             foreach (PRM_coordinate item in coords)
             {
-                bool flag1 = false;
+                bool pointIsBroken = false;
                 double actualspeedU = interpol(item, PRMFunctionType.PRMFunctionVelocityX);
                 double actualspeedV = interpol(item, PRMFunctionType.PRMFunctionVelocityY);
 
@@ -295,7 +295,7 @@ namespace MES_Wind_prm
                 // Below a forecast speed of 20 a point is never counted as failing.
                 if (actualspeedWind < 20)
                 {
-                    flag1 = false;
+                    pointIsBroken = false;
                 }
                 else
                 {
@@ -315,21 +315,21 @@ namespace MES_Wind_prm
                         * CorrectionFactor * 1;
                     if (leftsideWind >= rightsideWind)
                     {
-                        flag1 = true;
+                        pointIsBroken = true;
                     }
                 }
-                tempResultsAtCoords.Add(flag1);
+                tempResultsAtCoords.Add(pointIsBroken);
             }
-            bool fintrueOrfalse = false;
+            bool segmentIsBroken = false;
             foreach (bool item in tempResultsAtCoords)
             {
 
                 if (item == true)
                 {
-                    fintrueOrfalse = true;
+                    segmentIsBroken = true;
                 }
             }
-            return fintrueOrfalse;
+            return segmentIsBroken;
         }
 
         /// <summary>
@@ -372,18 +372,18 @@ namespace MES_Wind_prm
             }
             else if (affineCoefficients_temp[2] != 0)
             {
-                double doubleAsist = affineCoefficients_temp[5] * affineCoefficients_temp[1] / affineCoefficients_temp[2] - affineCoefficients_temp[4];
-                col = (affineCoefficients_temp[3] + affineCoefficients_temp[5] * coordinate.X / affineCoefficients_temp[2] - affineCoefficients_temp[5] * affineCoefficients_temp[0] / affineCoefficients_temp[2] - coordinate.Y) / doubleAsist;
+                double denominator = affineCoefficients_temp[5] * affineCoefficients_temp[1] / affineCoefficients_temp[2] - affineCoefficients_temp[4];
+                col = (affineCoefficients_temp[3] + affineCoefficients_temp[5] * coordinate.X / affineCoefficients_temp[2] - affineCoefficients_temp[5] * affineCoefficients_temp[0] / affineCoefficients_temp[2] - coordinate.Y) / denominator;
                 row = (coordinate.X - affineCoefficients_temp[0] - affineCoefficients_temp[1] * col) / affineCoefficients_temp[2];
             }
             else //if (affineCoefficients_temp[4] != 0, and automatically of the outer if)
             {
-                double doubleAsist = affineCoefficients_temp[4] * affineCoefficients_temp[2] / affineCoefficients_temp[1] - affineCoefficients_temp[5];
+                double denominator = affineCoefficients_temp[4] * affineCoefficients_temp[2] / affineCoefficients_temp[1] - affineCoefficients_temp[5];
                 row = (affineCoefficients_temp[3] +
                     affineCoefficients_temp[4] * coordinate.X / affineCoefficients_temp[1] -
                     affineCoefficients_temp[4] *
                     affineCoefficients_temp[0] / affineCoefficients_temp[1] - coordinate.Y)
-                    / doubleAsist;
+                    / denominator;
                 col = (coordinate.X - affineCoefficients_temp[2] * row - affineCoefficients_temp[0]) / affineCoefficients_temp[1];
             }
             int irow = (int)Math.Round(row);
